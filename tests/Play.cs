@@ -1,0 +1,62 @@
+// Test helper: each test starts from a reset engine and the scripts' statics as they were at load,
+// then runs the game through the example host's commands.
+using System.Linq;
+using System.Reflection;
+using com.obritra.sdk;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+static class Play
+{
+	static readonly (FieldInfo field, object value)[] statics = typeof (Menu_Manager).Assembly.GetTypes ()
+		.SelectMany (t => t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		.Where (f => !f.IsLiteral && !f.IsInitOnly).Select (f => (f, f.GetValue (null))).ToArray ();
+
+	public static void Start (params string[] lines)
+	{
+		Engine.Reset ();
+		foreach (var (field, value) in statics)
+			field.SetValue (null, value);
+		Program.Reset ();
+		Scenes.Register ();
+		Run (lines);
+	}
+
+	// the Menu, through the splash
+	public static void Menu (params string[] lines)
+	{
+		Start (lines);
+		Run ("wait 7.2");
+		Assert.Equal ("Menu", Application.loadedLevelName);
+	}
+
+	public static void Run (params string[] lines)
+	{
+		foreach (string line in lines)
+			Program.Execute (line);
+		Assert.Empty (Engine.exceptions);
+	}
+
+	// any object, active or not
+	public static GameObject Obj (string name)
+	{
+		return Engine.root_objects.SelectMany (r => below (r.transform)).Select (t => t.gameObject).First (g => g.name == name);
+	}
+
+	static System.Collections.Generic.IEnumerable<Transform> below (Transform t)
+	{
+		return new[] { t }.Concat (Enumerable.Range (0, t.childCount).SelectMany (i => below (t.GetChild (i))));
+	}
+
+	public static bool Active (string name)
+	{
+		return Obj (name).activeInHierarchy;
+	}
+
+	public static bool Called (string func)
+	{
+		return U3dPlugin.calls.Any (c => c.StartsWith (func + ","));
+	}
+}
