@@ -1394,6 +1394,7 @@ public	GameObject settingDialogue;
 			PlayerPrefs.SetInt ("level_Unlocked", level_number);
 			
 			level_unlocked = level_number;
+			level_played = level_number;
 			
 			video_panel.SetActive (false);
 			start.SetActive (true);

@@ -187,6 +187,7 @@ public class VideoAd : MonoBehaviour {
             // Start checks only that this key exists, so the stored scene index never affects the
             // result.
             PlayerPrefs.SetInt("DoneWatching", Application.loadedLevel);
+            grant_Reward();
         }
         else
         {

@@ -25,11 +25,45 @@ static class Play
 	}
 
 	// the Menu, through the splash
-	public static void Menu (params string[] lines)
+	public static void ToMenu ()
 	{
-		Start (lines);
 		Run ("wait 7.2");
 		Assert.Equal ("Menu", Application.loadedLevelName);
+	}
+
+	// the levels dialogue, through play and the store
+	public static void ToLevels ()
+	{
+		Run ("click play", "wait 1.1", "click select_level_dialogue", "wait 0.1");
+		Assert.True (Active ("levelsDialogue"));
+	}
+
+	// level 1 with the chosen plane, through the menu
+	public static void ToLevel ()
+	{
+		ToMenu ();
+		ToLevels ();
+		Run ("click level1_Button", "click load_level", "wait 2.3");
+		Assert.Equal ("Level1", Application.loadedLevelName);
+	}
+
+	// frames past Application.Quit, where the host stops
+	public static void Frames (float seconds)
+	{
+		for (int i = 0; i < System.Math.Round (seconds / 0.02); i++)
+			Engine.Frame (0.02f);
+	}
+
+	// what the SDK reports, as it does: to UnityCallSDK on the next frame
+	public static void Callback (string func)
+	{
+		com.unity3d.player.UnityPlayer.UnitySendMessage ("UnityCallSDK", "SDKCallU3D", func);
+		Run ("wait 0.02");
+	}
+
+	public static string Text (string name)
+	{
+		return Obj (name).GetComponent<UnityEngine.UI.Text> ().text;
 	}
 
 	public static void Run (params string[] lines)
