@@ -341,6 +341,18 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours ())
 				if (b.live && b.started)
 					run (() => b.call ("Update"));
+			// an asynchronous load goes on after Update, so a coroutine waiting on it sees it done
+			if (pending_async != null) {
+				AsyncOperation op = pending_async;
+				if (op.progress < 0.9f) {
+					op.progress = Math.Min (0.9f, op.progress + 0.3f);
+				} else {
+					pending_async = null;
+					LoadScene (op.index);
+					op.progress = 1;
+					op.isDone = true;
+				}
+			}
 			foreach (MonoBehaviour b in behaviours ()) {
 				foreach (Invocation i in b.invokes.ToList ())
 					if (b.live && clock >= i.due - 1e-6) {
@@ -362,16 +374,6 @@ namespace UnityEngine
 				int index = pending_load;
 				pending_load = -1;
 				LoadScene (index);
-			} else if (pending_async != null) {
-				AsyncOperation op = pending_async;
-				if (op.progress < 0.9f) {
-					op.progress = Math.Min (0.9f, op.progress + 0.3f);
-				} else {
-					pending_async = null;
-					LoadScene (op.index);
-					op.progress = 1;
-					op.isDone = true;
-				}
 			}
 		}
 

@@ -19,12 +19,10 @@ public class MenuTests
 		Assert.False (VideoAd.instance.show);
 		Run ("wait 6.85");
 		Assert.Equal ("Splash", Application.loadedLevelName);
-		float filled = 0;
-		while (Application.loadedLevelName == "Splash") {
-			Run ("wait 0.02");
-			filled = Math.Max (filled, Obj ("Slider").GetComponent<Slider> ().value);
-		}
-		Assert.Equal (0.9f, filled, 3);
+		Slider slider = Obj ("Slider").GetComponent<Slider> ();
+		Run ("wait 0.25");
+		Assert.Equal (0.9f, slider.value, 3);
+		Assert.False (slider);
 		Assert.Equal ("Menu", Application.loadedLevelName);
 		Assert.Same (UnityCallSDK.Instance, Obj ("UnityCallSDK").GetComponent<UnityCallSDK> ());
 		Assert.True (Active ("VideoAd"));
@@ -203,8 +201,7 @@ public class MenuTests
 		}
 		Assert.InRange (min, 282f, 284f);
 		Assert.InRange (max, 306f, 308f);
-		Vector3 to_plane = Obj ("static_plane").transform.position - camera.position;
-		Assert.Equal (Math.Atan2 (to_plane.x, to_plane.z) * 180 / Math.PI, camera.eulerAngles.y > 180 ? camera.eulerAngles.y - 360 : camera.eulerAngles.y, 1);
+		Assert.True (Faces (camera, Obj ("static_plane").transform));
 		Run ("touch 640 300 Began 0", "wait 0.02", "touch 600 300 Moved 0", "wait 0.02", "touch 600 300 Ended 0", "wait 0.02");
 		float x = camera.position.x;
 		Run ("wait 0.5");

@@ -61,6 +61,14 @@ static class Play
 		Run ("wait 0.02");
 	}
 
+	// the camera's heading points at the target
+	public static bool Faces (Transform camera, Transform target)
+	{
+		Vector3 d = target.position - camera.position;
+		double heading = System.Math.Atan2 (d.x, d.z) * 180 / System.Math.PI;
+		return System.Math.Abs (((camera.eulerAngles.y - heading) % 360 + 540) % 360 - 180) < 0.5;
+	}
+
 	public static string Text (string name)
 	{
 		return Obj (name).GetComponent<UnityEngine.UI.Text> ().text;
