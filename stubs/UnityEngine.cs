@@ -228,7 +228,7 @@ namespace UnityEngine
 		{
 			Quaternion q = Quaternion.AngleAxis (angle, axis);
 			position = point + q * (position - point);
-			localRotation = q * localRotation;
+			localRotation = new Quaternion { q = q.q * localRotation.q };
 		}
 
 		// the object and all below it, private methods too

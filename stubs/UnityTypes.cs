@@ -65,7 +65,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 operator * (Quaternion r, Vector3 v) { return Vector3.from (N.Vector3.Transform (v.numerics, r.q)); }
-		public static Quaternion operator * (Quaternion a, Quaternion b) { return new Quaternion { q = a.q * b.q }; }
 
 		public Vector3 eulerAngles
 		{
@@ -99,7 +98,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
+		internal const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Math.Clamp (t, 0, 1); }
 		public static float Clamp (float value, float min, float max) { return Math.Max (min, Math.Min (max, value)); }

@@ -145,46 +145,34 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Sound_and_music_buttons_save_the_settings_and_PlaySound_applies_them ()
+	public void Sound_and_music_buttons_save_the_settings_both_ways_and_PlaySound_applies_them ()
 	{
 		Start ();
 		ToMenu ();
 		Run ("click setting", "click MenuSound_click(false)", "click MenuMusic_click(false)");
-		Assert.Equal (0, PlayerPrefs.GetInt ("SFX"));
-		Assert.Equal (0, PlayerPrefs.GetInt ("BackgroundSound"));
-		Assert.True (Obj ("soundOff").activeSelf);
-		Assert.True (Obj ("musicOff").activeSelf);
+		Assert.Equal ((0, 0), (PlayerPrefs.GetInt ("SFX"), PlayerPrefs.GetInt ("BackgroundSound")));
+		Assert.True (Obj ("soundOff").activeSelf && Obj ("musicOff").activeSelf);
 		Assert.True (Obj ("plane_sound").GetComponent<AudioSource> ().mute);
 		Assert.True (Obj ("fly_sound").GetComponent<AudioSource> ().mute);
 		Assert.False (Obj ("bg_music").GetComponent<AudioSource> ().isPlaying);
-		AudioSource click = Obj ("button_click").GetComponent<AudioSource> ();
-		click.Stop ();
+		Obj ("button_click").GetComponent<AudioSource> ().Stop ();
 		Run ("click sound", "click music", "click backToMenu");
-		Assert.False (click.isPlaying);
 		Assert.True (Obj ("soundOff").activeSelf);
 		Assert.False (Obj ("musicOn").activeSelf);
-		Run ("click MenuSound_click(true)", "click MenuMusic_click(true)");
-		Assert.Equal (1, PlayerPrefs.GetInt ("SFX"));
-		Assert.Equal (1, PlayerPrefs.GetInt ("BackgroundSound"));
+		Assert.False (Obj ("button_click").GetComponent<AudioSource> ().isPlaying);
+
+		MyAudioSettings.soundEffects = MyAudioSettings.background = 1;
+		Run ("wait 1.02", "click startLevel", "wait 0.2");
+		Assert.Equal ((0, 0), (MyAudioSettings.soundEffects, MyAudioSettings.background));
+		Assert.True (Obj ("soundOff").activeSelf && Obj ("musicOff").activeSelf);
+		Assert.False (Obj ("bg_music").GetComponent<AudioSource> ().isPlaying);
+
+		Run ("click setting", "click MenuSound_click(true)", "click MenuMusic_click(true)");
+		Assert.Equal ((1, 1), (PlayerPrefs.GetInt ("SFX"), PlayerPrefs.GetInt ("BackgroundSound")));
 		Assert.False (Obj ("plane_sound").GetComponent<AudioSource> ().mute);
 		Assert.True (Obj ("bg_music").GetComponent<AudioSource> ().isPlaying);
-		Run ("wait 1.02", "click setting");
-		Assert.True (click.isPlaying);
-	}
-
-	[Fact]
-	public void Saved_sound_settings_are_read_back_on_the_next_menu_load ()
-	{
-		Start ();
-		ToMenu ();
-		Run ("click setting", "click MenuSound_click(false)", "click MenuMusic_click(false)");
-		MyAudioSettings.soundEffects = MyAudioSettings.background = 1;
-		Run ("click backToMenu", "wait 1.02", "click startLevel", "wait 0.2");
-		Assert.Equal (0, MyAudioSettings.soundEffects);
-		Assert.Equal (0, MyAudioSettings.background);
-		Assert.True (Obj ("soundOff").activeSelf);
-		Assert.True (Obj ("musicOff").activeSelf);
-		Assert.False (Obj ("bg_music").GetComponent<AudioSource> ().isPlaying);
+		Run ("click backToMenu");
+		Assert.True (Obj ("button_click").GetComponent<AudioSource> ().isPlaying);
 	}
 
 	[Fact]
