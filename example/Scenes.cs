@@ -99,8 +99,9 @@ public static class Scenes
 		store.cash_Text = text ("cash_Text", m.store_obj);
 		store.price_Text = text ("price_Text", m.store_obj);
 		store.plane_prices = new[] { 0, 20000, 40000, 60000, 80000, 100000, 150000 };
-		store.store_planes = objs ("store_plane", 7, null);
-		store.plane_acessaries = objs ("plane_acessary", 7, m.levelsDialogue);
+		store.store_planes = objs ("store_plane", 7, null, false);
+		store.store_planes [0].SetActive (true);
+		store.plane_acessaries = objs ("plane_acessary", 7, m.levelsDialogue, false);
 		m.container_Slider = obj ("container_Slider", m.store_obj);
 		button ("select_level_dialogue", m.store_obj, m.select_level_dialogue);
 		button ("storeToMenu", m.store_obj, m.storeToMenu);

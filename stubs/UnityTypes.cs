@@ -25,13 +25,11 @@ namespace UnityEngine
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return from (a.numerics + b.numerics); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return from (a.numerics - b.numerics); }
 		public static Vector3 operator * (Vector3 a, float d) { return from (a.numerics * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return from (a.numerics * d); }
 
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
