@@ -44,6 +44,7 @@ public class SplashManager : MonoBehaviour
         if (loading != null && loading.isDone)
         {
             Debug.Log("U3Dloading.isDone");
+            Time.timeScale = 1;
             DestroyImmediate(gameObject);
         }
     }
@@ -67,7 +68,7 @@ public class SplashManager : MonoBehaviour
         while (!loading.isDone)
         {
             loadingSlider.value = loading.progress;
-            yield return new WaitForSeconds(0.01f);
+            yield return null;
         }
         // Restores normal game speed only after the new scene has fully loaded.
         Time.timeScale = 1;

@@ -333,15 +333,7 @@ namespace UnityEngine
 			Time.deltaTime = Time.smoothDeltaTime = dt * Time.timeScale;
 			clock += Time.deltaTime;
 
-			foreach (MonoBehaviour b in behaviours ())
-				if (b.live && !b.started) {
-					b.started = true;
-					run (() => b.call ("Start"));
-				}
-			foreach (MonoBehaviour b in behaviours ())
-				if (b.live && b.started)
-					run (() => b.call ("Update"));
-			// an asynchronous load goes on after Update, so a coroutine waiting on it sees it done
+			// an asynchronous load goes on before Start and Update, as in Unity
 			if (pending_async != null) {
 				AsyncOperation op = pending_async;
 				if (op.progress < 0.9f) {
@@ -353,6 +345,14 @@ namespace UnityEngine
 					op.isDone = true;
 				}
 			}
+			foreach (MonoBehaviour b in behaviours ())
+				if (b.live && !b.started) {
+					b.started = true;
+					run (() => b.call ("Start"));
+				}
+			foreach (MonoBehaviour b in behaviours ())
+				if (b.live && b.started)
+					run (() => b.call ("Update"));
 			foreach (MonoBehaviour b in behaviours ()) {
 				foreach (Invocation i in b.invokes.ToList ())
 					if (b.live && clock >= i.due - 1e-6) {

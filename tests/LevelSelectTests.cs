@@ -114,8 +114,13 @@ public class LevelSelectTests
 		Run ("wait 0.4");
 		Assert.Equal ("Level1", Application.loadedLevelName);
 		Assert.Equal (1, Time.timeScale);
-		Run ("click back_to_menu", "wait 0.2");
+		// paused, as by the timed ad: the slider still fills and speed comes back with the scene
+		Time.timeScale = 0;
+		Run ("click back_to_menu", "wait 0.06");
+		Assert.True (Obj ("Loading").GetComponent<UnityEngine.UI.Slider> ().value > 0);
+		Run ("wait 0.14");
 		Assert.Equal ("Menu", Application.loadedLevelName);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
