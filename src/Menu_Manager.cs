@@ -74,7 +74,7 @@ public	GameObject settingDialogue;
 		//slider
 	public GameObject container_Slider;
 	
-		//Dailogues Life & Cash
+		//Dialogues Life & Cash
 	public GameObject health_dialogue;
 	public GameObject inapp_cash_dialogue;
 	public GameObject ad_life_dialogue;
@@ -129,7 +129,7 @@ public	GameObject settingDialogue;
 		if (!PlayerPrefs.HasKey ("level_played"))
 		{
 			// level_played is still 0 here, so a first launch stores 0. load_level and
-			// level_selection_pannel read 0 as "level 1 is the one being played".
+			// level_selection_panel read 0 as "level 1 is the one being played".
 			PlayerPrefs.SetInt ("level_played", level_played);
 		}
 		level_played = PlayerPrefs.GetInt ("level_played");
@@ -229,7 +229,7 @@ public	GameObject settingDialogue;
 		
 		else
 		{
-			level_selection_pannel ();
+			level_selection_panel ();
 		}
 		
 		// Runs after the branch above, so the slider is always hidden here and only the delayed
@@ -728,7 +728,7 @@ public	GameObject settingDialogue;
 		
 		level_Number_Text.text = level_number + string.Empty;
 		
-		level_selection_pannel ();
+		level_selection_panel ();
 		
 		// empty_array is overwritten on the next line, so obj_text always ends as
 		// all_objective_text.
@@ -757,7 +757,7 @@ public	GameObject settingDialogue;
 		
 		level_Number_Text.text = level_number + string.Empty;
 		
-		level_selection_pannel ();
+		level_selection_panel ();
 		
 		obj_text = empty_array;
 		obj_text = all_objective_text;
@@ -793,7 +793,7 @@ public	GameObject settingDialogue;
 		
 		level_Number_Text.text = level_number + string.Empty;
 		
-		level_selection_pannel ();
+		level_selection_panel ();
 		
 		obj_text = empty_array;
 		obj_text = all_objective_text;
@@ -828,7 +828,7 @@ public	GameObject settingDialogue;
 		
 		level_Number_Text.text = level_number + string.Empty;
 		
-		level_selection_pannel ();
+		level_selection_panel ();
 		
 		obj_text = empty_array;
 		obj_text = all_objective_text;
@@ -861,7 +861,7 @@ public	GameObject settingDialogue;
 		
 		level_Number_Text.text = level_number + string.Empty;
 		
-		level_selection_pannel ();
+		level_selection_panel ();
 		
 		obj_text = empty_array;
 		obj_text = all_objective_text;
@@ -894,7 +894,7 @@ public	GameObject settingDialogue;
 		
 		level_Number_Text.text = level_number + string.Empty;
 		
-		level_selection_pannel ();
+		level_selection_panel ();
 		
 		obj_text = empty_array;
 		obj_text = all_objective_text;
@@ -1057,7 +1057,7 @@ public	GameObject settingDialogue;
 		}
 	}
 	
-	void level_selection_pannel ()
+	void level_selection_panel ()
 	{
 		// The buttons form two groups, 0-2 and 3-5. Each case only toggles its own group and
 		// leaves the other as it was.
@@ -1389,7 +1389,7 @@ public	GameObject settingDialogue;
 			
 
 			// This moves both the played and unlocked keys to the bought level, so
-			// level_selection_pannel's price check now matches the next level.
+			// level_selection_panel's price check now matches the next level.
 			PlayerPrefs.SetInt ("level_played", level_number);
 			PlayerPrefs.SetInt ("level_Unlocked", level_number);
 			

@@ -12,10 +12,10 @@ public class SmoothMouseLook : MonoBehaviour
 	float MoveX_new;
 	bool left = false;
 	bool right = false;
-	Vector2 touchBoundray;
+	Vector2 touchBoundary;
 	Vector3 myPos;
 
-	float scroleFactor = 0.1f;
+	float scrollFactor = 0.1f;
 	bool isTouch;
 
 	[HideInInspector]
@@ -117,8 +117,8 @@ public class SmoothMouseLook : MonoBehaviour
 			if (isTouch) {
 
 
-				// Touch drift is scroleFactor * 30 per second. At 0.1 that is 3 units/s.
-				moveX += scroleFactor * 3 * Time.deltaTime *10f ; 
+				// Touch drift is scrollFactor * 30 per second. At 0.1 that is 3 units/s.
+				moveX += scrollFactor * 3 * Time.deltaTime *10f ; 
 
 
 
@@ -130,7 +130,7 @@ public class SmoothMouseLook : MonoBehaviour
 					MoveX_new = moveX;
 				} else {
 				
-					scroleFactor = 0;
+					scrollFactor = 0;
 				}
 
 
@@ -140,18 +140,18 @@ public class SmoothMouseLook : MonoBehaviour
 
 
 
-				// Idle drift is scroleFactor * 22.5 per second, so 0.1 gives 2.25 units/s. At the
+				// Idle drift is scrollFactor * 22.5 per second, so 0.1 gives 2.25 units/s. At the
 				// band edge it reverses, and a stopped drift restarts at +0.1.
-				moveX += scroleFactor * 1.5f * Time.deltaTime * 15f;
+				moveX += scrollFactor * 1.5f * Time.deltaTime * 15f;
 
 				if (originalPosition.x + moveX > 282f && originalPosition.x + moveX < 308f) {
 					MoveX_new = moveX;
-				} else if ((scroleFactor > 0 && moveX > 0)) {
-					scroleFactor = -scroleFactor;
-				} else if (scroleFactor < 0 && moveX < 0) {
-					scroleFactor = -scroleFactor;
-				}  else if (scroleFactor ==0) {
-					scroleFactor = scroleFactor +0.1f;
+				} else if ((scrollFactor > 0 && moveX > 0)) {
+					scrollFactor = -scrollFactor;
+				} else if (scrollFactor < 0 && moveX < 0) {
+					scrollFactor = -scrollFactor;
+				}  else if (scrollFactor ==0) {
+					scrollFactor = scrollFactor +0.1f;
 				}
 
 
@@ -211,7 +211,7 @@ public class SmoothMouseLook : MonoBehaviour
 
 					// Swipe direction sets the drift to ±0.1, so drift continues the way the last
 					// swipe went.
-					scroleFactor = Mathf.Sign(currentTouch.x - lastTouch.x)/10f;
+					scrollFactor = Mathf.Sign(currentTouch.x - lastTouch.x)/10f;
 
 					lastTouch = currentTouch;
 

@@ -111,14 +111,14 @@ public class UnityCallSDK : MonoBehaviour
 	public static void U3dCallSDK (string funcName, params object[] obj)
 	{
 		try {
-			string vlaue = string.Empty;
+			string value = string.Empty;
 			if (obj != null && obj.Length > 0) {
 				for (int i = 0; i < obj.Length; i++) {
-					vlaue += obj [i].ToString () + ",";
+					value += obj [i].ToString () + ",";
 				}
 			}
 
-			Debug.Log ("" + funcName + ":" + vlaue);
+			Debug.Log ("" + funcName + ":" + value);
 
 			if (U3dPlugin == null) {
 				U3dPlugin = new AndroidJavaClass (SDK_JAVA_CLASS);
@@ -152,14 +152,14 @@ public class UnityCallSDK : MonoBehaviour
 	public static void U3dInitCallSDK (string funcName, params object[] obj)
 	{
 		try {
-			string vlaue = string.Empty;
+			string value = string.Empty;
 			if (obj != null && obj.Length > 0) {
 				for (int i = 0; i < obj.Length; i++) {
-					vlaue += obj [i].ToString () + ",";
+					value += obj [i].ToString () + ",";
 				}
 			}
 
-			Debug.Log ("" + funcName + ":" + vlaue);
+			Debug.Log ("" + funcName + ":" + value);
 
 			if (U3dPlugin == null) {
 				U3dPlugin = new AndroidJavaClass (SDK_JAVA_CLASS);
