@@ -76,7 +76,7 @@ public class SmoothMouseLook : MonoBehaviour
 	/// Field initializer, so the screen size is read once when the component is created. The band
 	/// starts at 22% of screen height and is 0.55 of screen width tall.
 	/// </summary>
-	Rect recTpos = new Rect(0,Screen.height*0.22f, Screen.width *1,Screen.width *0.55f);  
+	Rect touchRect = new Rect(0,Screen.height*0.22f, Screen.width *1,Screen.width *0.55f);  
 	Vector2 lastTouch;
 	/// <summary>
 	/// -1 means no finger is being tracked.
@@ -112,7 +112,7 @@ public class SmoothMouseLook : MonoBehaviour
 		// Does nothing while paused, so the drift freezes with the game.
 		if (Time.timeScale > 0 && Time.smoothDeltaTime > 0) {
 
-			retouching();
+			readTouches();
 
 			if (isTouch) {
 
@@ -189,11 +189,11 @@ public class SmoothMouseLook : MonoBehaviour
 		return Mathf.Clamp (angle, min, max);
 	}
 
-	void retouching(){
+	void readTouches(){
 		foreach(Touch touch in Input.touches) //works on multi touch.
 		{           
 
-			if(recTpos.Contains(touch.position))
+			if(touchRect.Contains(touch.position))
 			{
 				// Any new touch in the band sets isTouch, but only the first finger is tracked
 				// until it lifts.

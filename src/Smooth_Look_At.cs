@@ -5,7 +5,7 @@ public class Smooth_Look_At : MonoBehaviour {
 		
 	public Transform target;
 	public Transform[] target2;
-	Transform target_2;
+	Transform plane_target;
 	public float OrbitDegrees;
 
 
@@ -13,31 +13,31 @@ public class Smooth_Look_At : MonoBehaviour {
 	public bool smooth = true;	
 
 	/// <summary>
-	/// plane_number 0..6 picks the orbit target. Other values leave target_2 null, and a short
+	/// plane_number 0..6 picks the orbit target. Other values leave plane_target null, and a short
 	/// array throws.
 	/// </summary>
 	void Start () {
 		switch (Store_Manager.plane_number) {
 		case 0:
-			target_2 = target2 [0];
+			plane_target = target2 [0];
 			break;
 		case 1:
-			target_2  = target2 [1];
+			plane_target  = target2 [1];
 			break;		
 		case 2:
-			target_2  = target2 [2];
+			plane_target  = target2 [2];
 			break;				
 		case 3:
-			target_2  = target2 [3];
+			plane_target  = target2 [3];
 			break;				
 		case 4:
-			target_2  = target2 [4];
+			plane_target  = target2 [4];
 			break;				
 		case 5:
-			target_2  = target2 [5];
+			plane_target  = target2 [5];
 			break;
 		case 6:
-			target_2  = target2 [6];
+			plane_target  = target2 [6];
 			break;
 		}
 	}
@@ -59,10 +59,10 @@ public class Smooth_Look_At : MonoBehaviour {
 			else
 				transform.LookAt ( target );
 
-		} else if (target_2) {
-			// Orbits 100 times slower than the target path, then faces target_2.
-			transform.RotateAround(target_2.position, Vector3.up, OrbitDegrees * Time.timeScale/100);
-			transform.LookAt (target_2);
+		} else if (plane_target) {
+			// Orbits 100 times slower than the target path, then faces plane_target.
+			transform.RotateAround(plane_target.position, Vector3.up, OrbitDegrees * Time.timeScale/100);
+			transform.LookAt (plane_target);
 
 		}
 	}

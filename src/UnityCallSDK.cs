@@ -268,8 +268,8 @@ public class UnityCallSDK : MonoBehaviour
 		switch (s) {
 		case "51":
 			// Integer Range excludes the max, so cash or life each has a 1 in 2 chance.
-			int hint = Random.Range (0, 2);
-			if (hint == 0) {
+			int pick = Random.Range (0, 2);
+			if (pick == 0) {
 				Store_Manager.instance.Update_Cash (10000);
 			} else {
 				Store_Manager.instance.Update_Life (10000);

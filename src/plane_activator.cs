@@ -30,12 +30,12 @@ public class plane_activator : MonoBehaviour {
 		buttonHold = false;
 		// Statics outlive scenes, so flags are reset on each load.
 		is_missionTimeOver = false;
-		foreach (GameObject id in players) {
+		foreach (GameObject player in players) {
 			// Only players[plane_number] is activated and other non-null entries are disabled. An
 			// out-of-range plane_number throws.
-			if (id ==players[Store_Manager.plane_number])
+			if (player ==players[Store_Manager.plane_number])
 			{
-				id.SetActive(true);
+				player.SetActive(true);
 				conves.SetActive (true);
 
 				//score
@@ -46,9 +46,9 @@ public class plane_activator : MonoBehaviour {
 					score_Index = Store_Manager.plane_number;
 				}
 
-			} else if (id)
+			} else if (player)
 			{
-				id.SetActive(false);
+				player.SetActive(false);
 				
 			}		
 		}

@@ -52,14 +52,14 @@ public class sliderMgr : MonoBehaviour {
 
     void change_images()
     {
-        foreach (GameObject j in loading_images)
+        foreach (GameObject image in loading_images)
         {
-            if (j == loading_images[img_number])
+            if (image == loading_images[img_number])
             {
-                j.SetActive(true);
+                image.SetActive(true);
             }
             else
-                j.SetActive(false);
+                image.SetActive(false);
 
         }
 
