@@ -170,7 +170,7 @@ public	GameObject settingDialogue;
 	{
 		// The SDK reply is split on commas and only the first field is compared. The telephone
 		// object shows only for "2" or "3".
-		string[] strArray = UnityCallSDK.U3dCallSDKReturnString ("100", new string[] {"100"}).Split(new char[] { ',' });
+		string[] strArray = UnityCallSDK.U3dCallSDKReturnString ("100", "100").Split(',');
 		if ((strArray[0] == "2") || (strArray[0] == "3")) {
 			telephone.SetActive(true);
 		} else {
@@ -1405,7 +1405,7 @@ public	GameObject settingDialogue;
 		{
 			// Which alert shows depends on the first comma-separated field of the SDK reply. Other
 			// values show nothing.
-			string[] strArray = UnityCallSDK.U3dCallSDKReturnString ("2", new string[] {"2"}).Split(new char[] { ',' });
+			string[] strArray = UnityCallSDK.U3dCallSDKReturnString ("2", "2").Split(',');
 			if ((strArray[0] == "2") || (strArray[0] == "3")) {
 				alert_cash.SetActive(true);
 			}

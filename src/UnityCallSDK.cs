@@ -118,7 +118,7 @@ public class UnityCallSDK : MonoBehaviour
 				}
 			}
 
-			Debug.Log ("" + funcName + ":" + value);
+			Debug.Log (funcName + ":" + value);
 
 			if (U3dPlugin == null) {
 				U3dPlugin = new AndroidJavaClass (SDK_JAVA_CLASS);
@@ -159,7 +159,7 @@ public class UnityCallSDK : MonoBehaviour
 				}
 			}
 
-			Debug.Log ("" + funcName + ":" + value);
+			Debug.Log (funcName + ":" + value);
 
 			if (U3dPlugin == null) {
 				U3dPlugin = new AndroidJavaClass (SDK_JAVA_CLASS);

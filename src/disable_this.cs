@@ -8,12 +8,12 @@ public class disable_this : MonoBehaviour {
 
     void OnEnable()
     {
-        string[] arr = UnityCallSDK.U3dCallSDKReturnString("113", new string[] { "113" }).Split(',');
+        string[] arr = UnityCallSDK.U3dCallSDKReturnString("113", "113").Split(',');
         // When the first comma field of the SDK reply is 1 or 3, the SDK call replaces the
         // four-second auto-hide.
         if (arr[0] == "1" || arr[0] == "3")
         {
-            UnityCallSDK.U3dCallSDK("113", new string[] { "113" });
+            UnityCallSDK.U3dCallSDK("113", "113");
         }
         else
            StartCoroutine("disable_obj");

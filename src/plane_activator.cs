@@ -56,7 +56,7 @@ public class plane_activator : MonoBehaviour {
 
 		if (isTime_Based) {
 			score_Text = Score.GetComponent<Text>();
-			Score.GetComponent<Text>().fontSize =30;
+			score_Text.fontSize =30;
 			score_Text.text = "Time Left : ";
 		}else
 		{

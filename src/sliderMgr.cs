@@ -32,10 +32,10 @@ public class sliderMgr : MonoBehaviour {
         else if (loadingSlider.GetComponent<SplashManager>().enabled == false)
         {
             Debug.Log("U3D传递113");
-            string[] arr = UnityCallSDK.U3dCallSDKReturnString("113", new string[] { "113" }).Split(',');
+            string[] arr = UnityCallSDK.U3dCallSDKReturnString("113", "113").Split(',');
             if (arr[0] == "1" || arr[0] == "3")
             {
-                UnityCallSDK.U3dCallSDK("113", new string[] { "113" });
+                UnityCallSDK.U3dCallSDK("113", "113");
             }
             else
             {
