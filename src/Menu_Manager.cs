@@ -239,7 +239,7 @@ public	GameObject settingDialogue;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		hideAdmobInt ();
-		//hide Intestitial Ad if Out-side Video-Ad shown
+		//hide Interstitial Ad if Out-side Video-Ad shown
 		Invoke ("hideAdmobInt", 0.5f);
 		showAdmobBanner ();
 	}
@@ -252,7 +252,7 @@ public	GameObject settingDialogue;
 	void hideAdmobInt(){
 	}
 	
-	void showAdmobIntestital(){
+	void showAdmobInterstitial(){
 		if (PlayerPrefs.GetString("AdStatus").Equals("true"))
 		{
 		}
@@ -375,7 +375,7 @@ public	GameObject settingDialogue;
 		
 	}
 	//show applovin version
-	void show_aplovinVid(){
+	void show_applovinVid(){
 		if (PlayerPrefs.GetString("AdStatus").Equals("true"))
 		{
 			
@@ -422,7 +422,7 @@ public	GameObject settingDialogue;
 		Invoke ("activate_temploading", 1);
 		Invoke ("deactivate_temploading", 3);
 		
-		Invoke ("showAdmobIntestital",1.2f);
+		Invoke ("showAdmobInterstitial",1.2f);
 	}
 	
 	void activate_container_Slider ()
